@@ -21,9 +21,8 @@ public class PowerPoleEffect : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// rotation.z is a quaternion component in the range -1 to 1, not degrees, so this check
-		// cannot pass.
-		if(transform.rotation.z >= 20.0f)
+		// Sets the pole upright again once it leans 20 degrees or more about z.
+		if(transform.rotation.eulerAngles.z >= 20.0f)
 		{
 			transform.localRotation = Quaternion.Euler(0,0,0);
 		}
