@@ -100,8 +100,10 @@ public static class Host
 			//Settings and Store stand on screen clear of the other buttons, which start off screen
 			foreach(FieldInfo field in typeof(MenuHandler).GetFields())
 				if(field.FieldType == typeof(GUITexture))
-					field.SetValue(menu, Texture(field.Name, field.Name == "Settings" || field.Name == "Store" ? 0.88f : -1.0f,
-						field.Name == "Settings" ? 0.85f : field.Name == "Store" ? 0.7f : -1.0f));
+				{
+					Vector2 at = field.Name == "Settings" ? new Vector2(0.88f, 0.85f) : field.Name == "Store" ? new Vector2(0.88f, 0.7f) : new Vector2(-1.0f, -1.0f);
+					field.SetValue(menu, Texture(field.Name, at.x, at.y));
+				}
 		}
 		else if(name == "Level")
 		{
