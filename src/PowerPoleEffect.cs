@@ -21,8 +21,9 @@ public class PowerPoleEffect : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-		// Sets the pole upright again once it leans 20 degrees or more about z.
-		if(transform.rotation.eulerAngles.z >= 20.0f)
+		// Sets the pole upright again once it has turned 20 degrees or more about z; a lean the
+		// other way is kept.
+		if(Mathf.DeltaAngle(0.0f, transform.rotation.eulerAngles.z) >= 20.0f)
 		{
 			transform.localRotation = Quaternion.Euler(0,0,0);
 		}

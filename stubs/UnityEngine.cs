@@ -166,6 +166,15 @@ namespace UnityEngine
 		}
 	}
 
+	public static class Mathf
+	{
+		//The signed angle in degrees from current to target, from -180 to 180
+		public static float DeltaAngle(float current, float target)
+		{
+			return ((target - current) % 360 + 540) % 360 - 180;
+		}
+	}
+
 	public struct Rect
 	{
 		public float x, y, width, height;

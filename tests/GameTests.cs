@@ -190,7 +190,8 @@ public class PowerPoleTests
 	[Fact]
 	public void APoleLeaningTwentyDegreesOrMoreIsSetUpright()
 	{
-		string[] output = Example.Run("load Level", "turn Pole1 25", "turn Pole2 10", "wait 0.1", "show");
+		string[] output = Example.Run("load Level", "turn Pole1 25", "turn Pole2 10", "wait 0.1", "show", "turn Pole2 -25", "wait 0.1", "show");
 		Example.Shows(output[4], "Pole1 active (0.000, 0.000)\n", "Pole2 active (0.000, 0.000) leans 10\n");
+		Example.Shows(output[7], "Pole2 active (0.000, 0.000) leans 335\n");
 	}
 }
