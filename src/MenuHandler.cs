@@ -401,10 +401,10 @@ public class MenuHandler : MonoBehaviour
 	
 
 	//Changing the Size of the GUITextures to fit the screen(different in Aspects too)
-	void GuiTextureSizer( GUITexture guitextureName, float textureWidth, float textureHeight )
+	void GuiTextureSizer( GUITexture texture, float textureWidth, float textureHeight )
 	{
 		// Width and height scale on separate axes, so on a 1920x1080 screen an 84x84 texture
 		// becomes 126x113.4 pixels and does not keep its square shape.
-		guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.height * (textureHeight/buildTexPageHeight));
+		texture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.height * (textureHeight/buildTexPageHeight));
 	}
 }

@@ -101,8 +101,8 @@ public class PauseGame : MonoBehaviour
 
 
 	//Changing the Size of the GUITextures to fit the screen(different in Aspects too)
-	void GuiTextureSizer( GUITexture guitextureName, float textureWidth, float textureHeight )
+	void GuiTextureSizer( GUITexture texture, float textureWidth, float textureHeight )
 	{
-		guitextureName.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.height * (textureHeight/buildTexPageHeight));
+		texture.pixelInset = new Rect(0, 0, Screen.width * (textureWidth/buildTexPageWidth), Screen.height * (textureHeight/buildTexPageHeight));
 	}
 }
